@@ -45,7 +45,9 @@ static class Scenes {
             ballScript.audioWon = Sound ("Audio Won");
             ballScript.audioLost = Sound ("Audio Lost");
             Add<Camera> (Place ("Camera Level", 0, 0, -10));
-            Add<CameraController> (GameObject.Find ("Camera Level")).ball = ball;
+            CameraController cameraController = Add<CameraController> (GameObject.Find ("Camera Level"));
+            cameraController.ball = ball;
+            cameraController.dragSpeed = 2f;
             LevelManager levelManager = Add<LevelManager> (new GameObject ("LevelManager"));
             levelManager.audioClick = Sound ("Audio Click");
             foreach (string name in new[] { "BG", "BG (1)", "BG (2)", "BG (3)" }) {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using PaperPlaneTools;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -30,10 +31,37 @@ public abstract class GameTest {
 
     protected string Printed { get { return output.ToString (); } }
 
+    protected int Lines (string start) {
+        return Printed.Split ('\n').Count (line => line.StartsWith (start));
+    }
+
     protected static string Scene { get { return SceneManager.GetActiveScene ().name; } }
 
     protected static void Load (string scene) {
         SceneManager.LoadScene (scene);
+        Engine.Frame ();
+    }
+
+    // Starts a level of 129, scrolling down to levelDeep when that is below 0, with effects on.
+    protected static GameObject Level (string scene = "7", float levelDeep = 0) {
+        PlayerPrefs.SetInt ("TL", 129);
+        PlayerPrefs.SetInt ("effects", 1);
+        Load (scene);
+        LevelManager levelManager = Find<LevelManager> ("LevelManager");
+        levelManager.scrollingLevel = levelDeep < 0;
+        levelManager.levelDeep = levelDeep;
+        Engine.Frame ();
+        return GameObject.Find ("Ball");
+    }
+
+    protected static int Count (string name) {
+        return GameObject.FindGameObjectsWithTag ("Untagged").Count (o => o.name == name);
+    }
+
+    // Presses the mouse for a frame, and holds it.
+    protected static void Press (float x, float y) {
+        Input.mousePosition = new Vector3 (x, y, 0);
+        Input.down = Input.held = true;
         Engine.Frame ();
     }
 

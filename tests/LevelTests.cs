@@ -5,14 +5,6 @@ using Xunit;
 
 public class LevelTests : GameTest {
 
-    static GameObject Level (string scene = "7") {
-        PlayerPrefs.SetInt ("TL", 129);
-        PlayerPrefs.SetInt ("effects", 1);
-        Load (scene);
-        Engine.Frame ();
-        return GameObject.Find ("Ball");
-    }
-
     // Taps the hand, then moves the ball as the physics would.
     static void Drop (GameObject ball) {
         GameObject.Find ("Hand").SendMessage ("OnMouseDown");
@@ -22,10 +14,6 @@ public class LevelTests : GameTest {
 
     static void TouchReceiver (GameObject ball) {
         ball.SendMessage ("OnTriggerEnter2D", Find<Collider2D> ("Receiver Right"));
-    }
-
-    int Lines (string start) {
-        return Printed.Split ('\n').Count (line => line.StartsWith (start));
     }
 
     [Theory]
@@ -118,7 +106,7 @@ public class LevelTests : GameTest {
             Assert.False (CameraController.viewSet);
             Assert.Equal (miss, Lines ("play: Audio Lost"));
         }
-        Assert.Equal (gears, GameObject.FindGameObjectsWithTag ("Untagged").Count (o => o.name == "Skip Gear(Clone)"));
+        Assert.Equal (gears, Count ("Skip Gear(Clone)"));
     }
 
     [Fact]
