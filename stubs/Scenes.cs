@@ -11,8 +11,9 @@ static class Scenes {
     internal static void Build (string scene) {
         switch (scene) {
         case "UI01 Company":
-            Add<Image> (new GameObject ("Company"));
-            Add<Company> (GameObject.Find ("Company"));
+            GameObject company = new GameObject ("Company");
+            Add<Image> (company);
+            Add<Company> (company);
             // Before the music, so that the first run's music setting is saved when the music starts.
             Add<GameManager> (new GameObject ("GameManager")).totalLevels = 129;
             GameObject music = new GameObject ("BackgroundMusic");
@@ -44,8 +45,9 @@ static class Scenes {
             ballScript.skipGear = Prefab ("Skip Gear");
             ballScript.audioWon = Sound ("Audio Won");
             ballScript.audioLost = Sound ("Audio Lost");
-            Add<Camera> (Place ("Camera Level", 0, 0, -10));
-            CameraController cameraController = Add<CameraController> (GameObject.Find ("Camera Level"));
+            GameObject cameraLevel = Place ("Camera Level", 0, 0, -10);
+            Add<Camera> (cameraLevel);
+            CameraController cameraController = Add<CameraController> (cameraLevel);
             cameraController.ball = ball;
             cameraController.dragSpeed = 2f;
             LevelManager levelManager = Add<LevelManager> (new GameObject ("LevelManager"));
