@@ -96,10 +96,13 @@ public class Ball : MonoBehaviour {
 //Idle ball restarting
         ballRigidbody2D = GetComponent<Rigidbody2D> ();
         if (Hand.ballDropped == true){
+            if ((ballRigidbody2D.velocity.x != 0) || (ballRigidbody2D.velocity.y != 0)){
+                idleCounter = 0;    //a moving ball is not idle
+            }
             if (ballRigidbody2D.velocity.x == 0){
                 if (ballRigidbody2D.velocity.y == 0){
                     idleCounter++;
-                    // After more than 100 still frames in a row of counting, the drop is treated
+                    // After more than 100 still frames in a row, the drop is treated
                     // as failed and the same reset as leaving the screen runs.
                     if (idleCounter > 100){
                         idleCounter = 0;

@@ -161,13 +161,16 @@ public class Bulb : MonoBehaviour {
 
 
     void ShowRewardedAd(){     
-        // If no ad is ready nothing is shown and no callback fires, but the analytics event below
-        // is still sent.
+        // If no ad is ready it is handled as a failed one, and the analytics event below is still
+        // sent.
         if (Advertisement.IsReady("rewardedVideo")){
             ShowOptions options = new ShowOptions {
                 resultCallback = HandleShowResult
             };
             Advertisement.Show("rewardedVideo", options);
+        }
+        else {
+            HandleShowResult (ShowResult.Failed);
         }
         ReportRedbulbClick ();
     }
@@ -177,16 +180,18 @@ public class Bulb : MonoBehaviour {
         {
         case ShowResult.Finished:
             Debug.Log ("The ad was successfully shown.");
-            // Only a finished video sets the reward; skipped or failed ones leave the player on
-            // the grid.
+            // Only a finished video sets the reward; skipped or failed ones reload the grid, which
+            // the video's cover had hidden.
             UILevelNumber.rewardType = 2;
             SceneManager.LoadScene ("UI06 Level Intro"); //reward replay level is 2001
             break;
         case ShowResult.Skipped:
             Debug.Log ("The ad was skipped before reaching the end.");
+            SceneManager.LoadScene ("UI03 Levels");
             break;
         case ShowResult.Failed:
             Debug.LogError ("The ad failed to be shown.");
+            SceneManager.LoadScene ("UI03 Levels");
             break;
             }
     }

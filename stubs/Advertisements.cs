@@ -1,5 +1,6 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements): no ad network is reached here. A rewarded
-// video is always ready; showing it plays nothing and answers with the result the host chose.
+// video is ready unless the host says not; showing it plays nothing and answers with the result the
+// host chose.
 using System;
 
 namespace UnityEngine.Advertisements {
@@ -11,9 +12,10 @@ public class ShowOptions {
 
 public static class Advertisement {
     public static ShowResult result = ShowResult.Finished;
+    public static bool ready = true;
 
     public static bool IsReady (string placementId) {
-        return true;
+        return ready;
     }
 
     public static void Show (string placementId, ShowOptions showOptions) {

@@ -24,6 +24,7 @@ public abstract class GameTest {
         LevelManager.partTouched = false;
         Alert.current = null;
         Advertisement.result = ShowResult.Finished;
+        Advertisement.ready = true;
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Screen.width = 750;
         Console.SetOut (output);

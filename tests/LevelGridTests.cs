@@ -89,12 +89,14 @@ public class LevelGridTests : GameTest {
     }
 
     [Theory]
-    [InlineData (ShowResult.Finished, "UI06 Level Intro", 2)]
-    [InlineData (ShowResult.Skipped, "UI03 Levels", 0)]
-    [InlineData (ShowResult.Failed, "UI03 Levels", 0)]
-    public void LaterLockedTapsGoStraightToTheVideo (ShowResult result, string scene, int rewardType) {
+    [InlineData (true, ShowResult.Finished, "UI06 Level Intro", 2)]
+    [InlineData (true, ShowResult.Skipped, "UI03 Levels", 0)]
+    [InlineData (true, ShowResult.Failed, "UI03 Levels", 0)]
+    [InlineData (false, ShowResult.Finished, "UI03 Levels", 0)]
+    public void LaterLockedTapsGoStraightToTheVideo (bool ready, ShowResult result, string scene, int rewardType) {
         Grid (1, 9);
         PlayerPrefs.SetInt ("replaySkip", 1);
+        Advertisement.ready = ready;
         Advertisement.result = result;
         UILevelNumber.rewardType = 0;
         Tap ("2");
@@ -102,5 +104,8 @@ public class LevelGridTests : GameTest {
         Assert.Contains ("event: redbulbClick redbulbClick=2", Printed);
         Assert.Equal (scene, Scene);
         Assert.Equal (rewardType, UILevelNumber.rewardType);
+        // The cover goes and the labels come back with the grid.
+        Assert.Null (GameObject.Find ("BG Layer(Clone)"));
+        Assert.Equal (scene == "UI03 Levels" ? 2 : 0, GameObject.FindGameObjectsWithTag ("LevelNumber").Length);
     }
 }
