@@ -90,7 +90,7 @@ public class Ball : MonoBehaviour {
         if (displaySkipGear == true){
             // Spawned in Update from a flag, because the flag is set inside the reset path and
             // only one gear should appear per set.
-            GameObject newGear = (GameObject)Instantiate(skipGear, new Vector3(1.75f, 2.85f, -2f), Quaternion.identity);
+            Instantiate(skipGear, new Vector3(1.75f, 2.85f, -2f), Quaternion.identity);
             displaySkipGear = false;
         }
 //Idle ball restarting

@@ -43,7 +43,7 @@ public class Bulb : MonoBehaviour {
     /// </summary>
     void Awake(){
         
-        GameObject levels = GameObject.Find("Levels") as GameObject;
+        GameObject levels = GameObject.Find("Levels");
         Levels levelsID = levels.GetComponent<Levels>();
         bulbNumber = levelsID.currentBulb;
 

@@ -74,7 +74,7 @@ public class CameraController : MonoBehaviour {
 
     public void PositionCamera () {
         //getting the level deep
-        GameObject gmLevel = GameObject.Find("LevelManager") as GameObject;
+        GameObject gmLevel = GameObject.Find("LevelManager");
         LevelManager lmLevel = gmLevel.GetComponent<LevelManager>();
         scrollingLevel = lmLevel.scrollingLevel;
         levelDeep = lmLevel.levelDeep;

@@ -20,7 +20,7 @@ public class Controller : MonoBehaviour {
 
     // Use this for initialization
     void Start(){    //placed here, because we need a start view before it understands the parent
-        GameObject levelManager = GameObject.Find("LevelManager") as GameObject;
+        GameObject levelManager = GameObject.Find("LevelManager");
         LevelManager lmLevel = levelManager.GetComponent<LevelManager>();
         scrollingLevel = lmLevel.scrollingLevel;
 
@@ -57,7 +57,7 @@ public class Controller : MonoBehaviour {
 
     void OnMouseDown() {
         
-        GameObject levelManager = GameObject.Find("LevelManager") as GameObject;
+        GameObject levelManager = GameObject.Find("LevelManager");
         LevelManager lmLevel = levelManager.GetComponent<LevelManager>();
         
         if (PlayerPrefs.GetInt("effects") == 1)
@@ -70,7 +70,7 @@ public class Controller : MonoBehaviour {
             if (lmLevel.gamePaused == false)        
             {
                 lmLevel.gamePaused = true;
-                Instantiate(pause, new Vector3(0f, 0f, 0f), Quaternion.identity);
+                Instantiate(pause, Vector3.zero, Quaternion.identity);
                 Time.timeScale = 0f;
             } 
     }

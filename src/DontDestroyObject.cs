@@ -14,12 +14,12 @@ public class DontDestroyObject : MonoBehaviour {
         // Music plays only when the saved flag is 1; a missing key reads as 0, which pauses it.
         if (PlayerPrefs.GetInt("music") == 1)
         {
-            GameObject backgroundMusic = GameObject.Find("BackgroundMusic") as GameObject;
+            GameObject backgroundMusic = GameObject.Find("BackgroundMusic");
             AudioSource audio = backgroundMusic.GetComponent<AudioSource>();
             audio.Play();
         }
         else{
-            GameObject backgroundMusic = GameObject.Find("BackgroundMusic") as GameObject;
+            GameObject backgroundMusic = GameObject.Find("BackgroundMusic");
             AudioSource audio = backgroundMusic.GetComponent<AudioSource>();
             audio.Pause();
         }

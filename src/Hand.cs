@@ -21,7 +21,7 @@ public class Hand : MonoBehaviour {
     void OnMouseDown(){
         
 //Ball drop
-        GameObject ball = GameObject.Find("Ball") as GameObject;
+        GameObject ball = GameObject.Find("Ball");
         // The ball waits with gravity at 0; turning it on starts the drop.
         ball.GetComponent<Rigidbody2D>().gravityScale = 1f;
 

@@ -74,7 +74,6 @@ public Sprite bgSprite6;
 
 
 //SKIP LEVEL ON FIRST FAIL
-            GameObject ball_manager = GameObject.Find("Ball") as GameObject;
             skipable = false;
             // Skip is offered only if a next level exists, neither this nor the next level is
             // solved, and GU is not set.

@@ -19,7 +19,7 @@ public class LevelNumber : MonoBehaviour {
 
     
 
-        GameObject levels = GameObject.Find("Levels") as GameObject;
+        GameObject levels = GameObject.Find("Levels");
         Levels levelsID = levels.GetComponent<Levels>();
         levelNumber = levelsID.currentBulb;
         transform.localPosition = new Vector3 (-0.31f, -0.7f, -1);
