@@ -44,26 +44,26 @@ public class Bulb : MonoBehaviour {
     void Awake(){
         
         GameObject levels = GameObject.Find("Levels");
-        Levels levelsID = levels.GetComponent<Levels>();
-        bulbNumber = levelsID.currentBulb;
+        Levels levelsScript = levels.GetComponent<Levels>();
+        bulbNumber = levelsScript.currentBulb;
 
         //Set bulb color
-        if (levelsID.bulbType == 0){
+        if (levelsScript.bulbType == 0){
             GetComponent<SpriteRenderer>().sprite = bulb0;
             bulbType = 0;
         }
         
-        else if (levelsID.bulbType == 1){
+        else if (levelsScript.bulbType == 1){
             GetComponent<SpriteRenderer>().sprite = bulb1;
             bulbType = 1;
         }
 
-        else if (levelsID.bulbType == 2){
+        else if (levelsScript.bulbType == 2){
             GetComponent<SpriteRenderer>().sprite = bulb2;
             bulbType = 2;
         }
 
-        else if (levelsID.bulbType == 9) {
+        else if (levelsScript.bulbType == 9) {
             GetComponent<SpriteRenderer>().sprite = bulb9;
             bulbType = 9;
         }
@@ -117,9 +117,9 @@ public class Bulb : MonoBehaviour {
                 else{
                     // Covers the grid and removes the level number labels while the video plays.
                     Instantiate(BGLayer, new Vector3(0, 0, -4), transform.rotation);
-                    GameObject[] LevelNumbers = GameObject.FindGameObjectsWithTag("LevelNumber");
-                    foreach (GameObject LevelNumber in LevelNumbers){
-                        Destroy(LevelNumber);
+                    GameObject[] levelNumbers = GameObject.FindGameObjectsWithTag("LevelNumber");
+                    foreach (GameObject levelNumber in levelNumbers){
+                        Destroy(levelNumber);
                     }
                     ShowRewardedAd();
                 }
@@ -138,9 +138,9 @@ public class Bulb : MonoBehaviour {
             .SetPositiveButton ("WATCH VIDEO", () => {
                 Debug.Log ("YES handler");
                 Instantiate(BGLayer, new Vector3(0, 0, -4), transform.rotation);
-                GameObject[] LevelNumbers = GameObject.FindGameObjectsWithTag("LevelNumber");
-                foreach (GameObject LevelNumber in LevelNumbers){
-                    Destroy(LevelNumber);
+                GameObject[] levelNumbers = GameObject.FindGameObjectsWithTag("LevelNumber");
+                foreach (GameObject levelNumber in levelNumbers){
+                    Destroy(levelNumber);
                 }
                 ShowRewardedAd ();
             })

@@ -74,8 +74,8 @@ public class CameraController : MonoBehaviour {
 
     public void PositionCamera () {
         //getting the level deep
-        GameObject gmLevel = GameObject.Find("LevelManager");
-        LevelManager lmLevel = gmLevel.GetComponent<LevelManager>();
+        GameObject levelManager = GameObject.Find("LevelManager");
+        LevelManager lmLevel = levelManager.GetComponent<LevelManager>();
         scrollingLevel = lmLevel.scrollingLevel;
         levelDeep = lmLevel.levelDeep;
 

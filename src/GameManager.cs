@@ -39,15 +39,15 @@ public class GameManager : MonoBehaviour {
         else if (PlayerPrefs.GetInt ("Update2.0") != 1){
             // Integer division drops a last block that is not full, so those levels never set a
             // stage.
-            for (int ttime=1; ttime <= totalLevels/16; ttime++) {
+            for (int stage=1; stage <= totalLevels/16; stage++) {
                 bool solvedStage = true;
-                for (int level = ttime*16 - 15; level <= ttime*16; level++) {
+                for (int level = stage*16 - 15; level <= stage*16; level++) {
                     if (PlayerPrefs.GetInt (level.ToString ()) != 2) {  //easy level are 2 and not grey 0
                         solvedStage = false;
                     }
                 }
                 if (solvedStage == true) {
-                    PlayerPrefs.SetInt ("Stage" + ttime.ToString (), 1);
+                    PlayerPrefs.SetInt ("Stage" + stage.ToString (), 1);
                 }
             }
             PlayerPrefs.SetInt ("DontAsk", 0);//DontAsk on new free update

@@ -20,8 +20,8 @@ public class LevelNumber : MonoBehaviour {
     
 
         GameObject levels = GameObject.Find("Levels");
-        Levels levelsID = levels.GetComponent<Levels>();
-        levelNumber = levelsID.currentBulb;
+        Levels levelsScript = levels.GetComponent<Levels>();
+        levelNumber = levelsScript.currentBulb;
         transform.localPosition = new Vector3 (-0.31f, -0.7f, -1);
 
     }
