@@ -148,7 +148,7 @@ public Sprite bgSprite6;
 
     void ReportStartedLevel(){
         string eventName = "startedLevel";
-        var parameters = new System.Collections.Generic.Dictionary<string, object> ();
+        var parameters = new Dictionary<string, object> ();
         parameters.Add ("startedLevelNumber", levelID);
         parameters.Add ("backgroundID", PlayerPrefs.GetInt("BackgoundID"));
         Analytics.CustomEvent (eventName, parameters);

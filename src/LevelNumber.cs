@@ -45,9 +45,9 @@ public class LevelNumber : MonoBehaviour {
         if (levelNumber < 10) {
             // Screen y runs upward while GUI y runs downward, so y is flipped; numbers of two or
             // more digits get 20 more pixels of width.
-            GUI.Label (new Rect (pos.x - (pos.x / 100f), Screen.height - pos.y, size.x, size.y), string.Empty + levelNumber, style);
+            GUI.Label (new Rect (pos.x - (pos.x / 100f), Screen.height - pos.y, size.x, size.y), levelNumber.ToString (), style);
         } else {
-            GUI.Label (new Rect (pos.x - (pos.x / 100f), Screen.height - pos.y, size.x + 20, size.y), string.Empty + levelNumber, style);
+            GUI.Label (new Rect (pos.x - (pos.x / 100f), Screen.height - pos.y, size.x + 20, size.y), levelNumber.ToString (), style);
         }   
        
     }
